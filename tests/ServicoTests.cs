@@ -16,6 +16,7 @@ namespace eSocialNet.Tests
     public class ServerFixture : IDisposable
     {
         readonly Process server;
+        readonly string certificate;
         public readonly string Url;
 
         static Process Start(string file, string arguments) =>
@@ -31,7 +32,7 @@ namespace eSocialNet.Tests
             Url = "https://localhost:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
             listener.Stop();
             server = Start("dotnet", "\"" + dll + "\" --urls " + Url);
-            string line, certificate = null;
+            string line;
             while ((line = server.StandardOutput.ReadLine()) != null && !line.Contains("Now listening on"))
             {
                 if (line.StartsWith("Certificate: ")) certificate = line.Substring("Certificate: ".Length);
@@ -46,6 +47,7 @@ namespace eSocialNet.Tests
         {
             server.Kill();
             server.Dispose();
+            File.Delete(certificate);
         }
     }
 
