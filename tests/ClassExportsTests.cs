@@ -67,7 +67,8 @@ namespace eSocialNet.Tests
         [Fact]
         public void PutSignedXMLinLote_WrapsEvent_ThatStillVerifies()
         {
-            XElement envio = XElement.Parse(Lote(Sign(Evento))).Element(LoteNs + "envioLoteEventos");
+            string signed = Sign(Evento), lote = Lote(signed);
+            XElement envio = XElement.Parse(lote).Element(LoteNs + "envioLoteEventos");
             Assert.Equal("1", (string)envio.Attribute("grupo"));
             Assert.Equal("12345678", (string)envio.Element(LoteNs + "ideEmpregador").Element(LoteNs + "nrInsc"));
             Assert.Equal("87654321", (string)envio.Element(LoteNs + "ideTransmissor").Element(LoteNs + "nrInsc"));
@@ -75,6 +76,7 @@ namespace eSocialNet.Tests
             Assert.Equal(EventoId, (string)evento.Attribute("Id"));
             string inner = evento.Elements().Single().ToString(SaveOptions.DisableFormatting);
             Assert.Equal(1, ClassExports.eSocialVerifySignXML(ref inner, out _));
+            Assert.Equal(lote, new eSocialLib.eSocialSign().PutSignedXMLinLote(signed, LoteNs.NamespaceName, "1", "1", "12345678", "1", "87654321", EventoId));
         }
     }
 }

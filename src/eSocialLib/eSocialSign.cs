@@ -87,8 +87,13 @@ namespace eSocialLib
             )
         {
             XElement xml = XElement.Parse(xml_signed);
-            xml.AddBeforeSelf("eSocial");
-            return xml.ToString();
+            XNamespace ns = xmlns;
+            XElement lote = new XElement(ns + "eSocial",
+                new XElement(ns + "envioLoteEventos", new XAttribute("grupo", grupo),
+                    new XElement(ns + "ideEmpregador", new XElement(ns + "tpInsc", ideempregador_tpinsc), new XElement(ns + "nrInsc", ideempregador_nrinsc)),
+                    new XElement(ns + "ideTransmissor", new XElement(ns + "tpInsc", idetransmissor_tpinsc), new XElement(ns + "nrInsc", idetransmissor_nrinsc)),
+                    new XElement(ns + "eventos", new XElement(ns + "evento", new XAttribute("Id", lote_eventoid), xml))));
+            return lote.ToString(SaveOptions.DisableFormatting);
         }
     }
 }
