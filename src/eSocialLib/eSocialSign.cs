@@ -20,10 +20,8 @@ namespace eSocialLib
             signedXml.SignedInfo.SignatureMethod = "http://www.w3.org/2001/04/xmldsig-more#rsa-sha256";
             Reference reference = new Reference();
             reference.Uri = "";
-            XmlDsigEnvelopedSignatureTransform t1 = new XmlDsigEnvelopedSignatureTransform();
-            reference.AddTransform(t1);
-            XmlDsigC14NTransform t2 = new XmlDsigC14NTransform();
-            reference.AddTransform(t2);
+            reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+            reference.AddTransform(new XmlDsigC14NTransform());
             reference.DigestMethod = "http://www.w3.org/2001/04/xmlenc#sha256";
             signedXml.AddReference(reference);
             KeyInfo keyInfo = new KeyInfo();
