@@ -167,7 +167,7 @@ namespace eSocialNet
         {
             try
             {
-                string clean_eSocial =
+                xml_output =
                       "<eSocial xmlns=\"" + xmlns + "\">"
                     + "<envioLoteEventos grupo=\"" + grupo + "\">"
                     + "<ideEmpregador>"
@@ -186,7 +186,6 @@ namespace eSocialNet
                     + "</envioLoteEventos>"
                     + "</eSocial>"
                     ;
-                xml_output = clean_eSocial;
             }
             catch (Exception ex)
             {
